@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class CamScript2D : MonoBehaviour
+{
+	//Getting the variables
+    public Transform follow;
+    public GameObject player;
+    public Vector3 offset;
+
+    //Third person smoothing
+    bool Smooth = true;
+    public float SmoothSpeed = 0.005f;
+	
+    void Start()
+    {
+        // Replaces any Inspector value when the scene starts.
+        offset = new Vector3(-5, 2.5f, 0);
+    }
+
+    void LateUpdate()
+    {
+        Vector3 a = player.transform.position + offset;
+        transform.LookAt(follow);
+
+        if (Smooth == true)
+        {
+            // Same slow lerp as the 3D camera: the fraction per frame is SmoothSpeed times
+            // deltaTime.
+            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed * Time.deltaTime);
+        }
+        else
+        {
+            transform.position = a;
+        }
+    }
+}

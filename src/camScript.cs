@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class camScript : MonoBehaviour
+{
+	//Getting the variables
+    public Transform follow;
+    public GameObject player;
+    public Vector3 offset;
+
+    //Third person smoothing
+    bool Smooth = true;
+    public float SmoothSpeed = 0.005f;
+
+    void Start()
+    {
+        //setting the offset
+        offset = new Vector3(-5, 2.5f, 0);
+    }
+
+    void LateUpdate()
+    {
+        //getting the new position
+        Vector3 a = player.transform.position + offset;
+        transform.LookAt(follow);
+
+
+        //smoothing the camera
+        if (Smooth == true)
+        {
+            // Lerp moves a fraction SmoothSpeed*deltaTime of the gap each frame; at 0.005 and 60
+            // fps that is about 0.008% per frame, so the camera trails far behind.
+            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed * Time.deltaTime);
+        }
+        else
+        {
+            transform.position = a;
+        }
+    }
+}
