@@ -24,9 +24,8 @@ public class CamScript2D : MonoBehaviour
 
         if (Smooth == true)
         {
-            // Same slow lerp as the 3D camera: the fraction per frame is SmoothSpeed times
-            // deltaTime.
-            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed * Time.deltaTime);
+            // Lerp moves a fraction SmoothSpeed of the gap each frame.
+            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed);
         }
         else
         {

@@ -27,9 +27,8 @@ public class camScript : MonoBehaviour
         //smoothing the camera
         if (Smooth == true)
         {
-            // Lerp moves a fraction SmoothSpeed*deltaTime of the gap each frame; at 0.005 and 60
-            // fps that is about 0.008% per frame, so the camera trails far behind.
-            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed * Time.deltaTime);
+            // Lerp moves a fraction SmoothSpeed of the gap each frame.
+            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed);
         }
         else
         {
