@@ -19,7 +19,7 @@ public class PlayerScript : MonoBehaviour
     void Start()
     {
         //setting the 2D scene
-        SceneManager.LoadScene("2D");
+        SceneManager.LoadScene("2D", LoadSceneMode.Additive);
     }
 
 

@@ -113,11 +113,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public enum LoadSceneMode { Single, Additive }
+
     public static class SceneManager
     {
-        public static string loadedScene;
-
-        public static void LoadScene(string sceneName) => Console.WriteLine("LoadScene " + (loadedScene = sceneName));
+        public static void LoadScene(string sceneName, LoadSceneMode mode = 0) => Console.WriteLine($"LoadScene {sceneName} {mode}");
     }
 }
 

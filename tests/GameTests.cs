@@ -1,9 +1,8 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The stand-in's Input and SceneManager are shared.
+// The stand-in's Input is shared.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests
@@ -34,7 +33,7 @@ public class GameTests
         menu.AddComponent<Quit>();
         foreach (var button in new[] { "start", "menu", "quit" }) menu.SendMessage(button);
         Assert.True(Application.isQuitting);
-        Assert.Equal("LoadScene SampleScene\nLoadScene MainMenu\na\n", log.ToString());
+        Assert.Equal("LoadScene SampleScene Single\nLoadScene MainMenu Single\na\n", log.ToString());
     }
 
     static (GameObject, PlayerScript, Rigidbody) Player()
@@ -52,7 +51,7 @@ public class GameTests
     public void PlayerMovesAndJumpsTwiceUntilACollision()
     {
         var (player, _, body) = Player();
-        Assert.Equal("2D", SceneManager.loadedScene);
+        Assert.Equal("LoadScene 2D Additive\n", log.ToString());
         Frame(player, "w", "a");
         Assert.Equal(0.1f, player.transform.position.x, 4);
         Assert.Equal(0.1f, player.transform.position.z, 4);
@@ -81,7 +80,7 @@ public class GameTests
         Assert.Equal(new Vector3(0, 2, 0), player.transform.position);
         Assert.Equal("Deaths: 1", script.Deaths.GetComponent<Text>().text);
         player.SendMessage("OnTriggerEnter", Make("End").AddComponent<Collider>());
-        Assert.Equal("End", SceneManager.loadedScene);
+        Assert.EndsWith("LoadScene End Single\n", log.ToString());
     }
 
     [Fact]
