@@ -117,7 +117,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName, LoadSceneMode mode = 0) => Console.WriteLine($"LoadScene {sceneName} {mode}");
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Console.WriteLine($"LoadScene {sceneName} {mode}");
     }
 }
 
