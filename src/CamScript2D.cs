@@ -8,7 +8,7 @@ public class CamScript2D : MonoBehaviour
     public Vector3 offset;
 
     //Third person smoothing
-    bool Smooth = true;
+    bool smooth = true;
     public float SmoothSpeed = 0.005f;
 	
     void Start()
@@ -19,17 +19,17 @@ public class CamScript2D : MonoBehaviour
 
     void LateUpdate()
     {
-        Vector3 a = player.transform.position + offset;
+        Vector3 target = player.transform.position + offset;
         transform.LookAt(follow);
 
-        if (Smooth == true)
+        if (smooth == true)
         {
             // Lerp moves a fraction SmoothSpeed of the gap each frame.
-            transform.position = Vector3.Lerp(transform.position, a, SmoothSpeed);
+            transform.position = Vector3.Lerp(transform.position, target, SmoothSpeed);
         }
         else
         {
-            transform.position = a;
+            transform.position = target;
         }
     }
 }
