@@ -5,7 +5,7 @@ public class fallingBlock : MonoBehaviour
 	//getting the variables
     public GameObject Player;
     public Vector3 Cube;
-    Quaternion Rotation = new Quaternion(0f, 0f, 0f, 1f);
+    Quaternion rotation = Quaternion.identity;
     
     void Start()
     {
@@ -24,7 +24,7 @@ public class fallingBlock : MonoBehaviour
                 // Kinematic stops gravity, so the restored block does not fall again by itself.
                 body.isKinematic = true;
             }
-            transform.rotation = Rotation;
+            transform.rotation = rotation;
             transform.position = Cube;
         }
 

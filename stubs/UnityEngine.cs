@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public record struct Vector2(float x, float y);
 
-    public record struct Quaternion(float x, float y, float z, float w);
+    public record struct Quaternion(float x, float y, float z, float w) { public static Quaternion identity => new(0, 0, 0, 1); }
 
     public class Component
     {
@@ -27,7 +27,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+        public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         // Nothing in the game turns the player, so its own axes are the world's.

@@ -137,7 +137,7 @@ public class GameTests
         player.transform.position = new Vector3(0, -1, 0);
         Frame(block);
         Assert.Equal(new Vector3(0, 5, 0), block.transform.position);
-        Assert.Equal(new Quaternion(0, 0, 0, 1), block.transform.rotation);
+        Assert.Equal(Quaternion.identity, block.transform.rotation);
         Assert.True(block.GetComponent<Rigidbody>().isKinematic);
     }
 }
